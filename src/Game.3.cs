@@ -69,7 +69,7 @@ public partial class Game : MonoBehaviour
 		panelBottom = refPanelBottom;
 		panelCircle = refPanelCircle;
 		panelParticles = refPanelParticles;
-		jaltetoParticles = refJaltetoParticles;
+		jaltetoParticles = refPlayitoParticles;
 		circleParticles = refCircleParticles;
 		board = refBoard;
 		boardBottom = refBoardBottom;

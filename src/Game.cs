@@ -110,6 +110,7 @@ public partial class Game : MonoBehaviour
     public GameObject refAchievsBack;
     public GameObject refAchievsBottom;
     public GameObject refTitleBack;
+    public GameObject refGameFalcons;
     public GameObject refPackSelect;
     /// <summary>
     /// The pack slots run one to five across name, sub, status, publish, delete and download
