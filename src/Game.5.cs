@@ -160,7 +160,7 @@ if(plantsVisible!=		jaltetoParticles.transform.renderer.enabled) {
 if(pausing>3f) {
 pausing -= Time.deltaTime*5f;
 if(pausing<=3f) { pausing = 3f;
-if(MODE==MODE_PAUSE||MODE==MODE_FINISHED) { plantZ = 40f; UpdatePlantsZ();  }
+if(MODE==MODE_PAUSE||MODE==MODE_FINISHED) { plantZ = 40f; UpdatePlantsZ(); if(MODE==MODE_PAUSE) { UnPauseAudioInObjects(true); } }
 }
 } else if(pausing>2f) {
 pausing -= Time.deltaTime*4f; if(pausing<=2f) { pausing = 2f; panelParticles.Play(); }
