@@ -144,11 +144,10 @@ public class ControlTests
     [Fact]
     public void WithAccessSlotsDeleteAskForMoreOrSearchAndPlayInTurn()
     {
-        int port = CommunityServerTests.nextPort++;
         string store = Path.Combine(Path.GetTempPath(), "control-" + Guid.NewGuid().ToString("N") + ".json");
         string oldProxy = Environment.GetEnvironmentVariable("HTTP_PROXY");
-        using var server = Server.Start(port, store);
-        Environment.SetEnvironmentVariable("HTTP_PROXY", "http://127.0.0.1:" + port);
+        using var server = Server.Start(0, store);
+        Environment.SetEnvironmentVariable("HTTP_PROXY", "http://127.0.0.1:" + server.Port);
         try
         {
             using var s = new GameSession();

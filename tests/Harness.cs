@@ -30,6 +30,8 @@ public sealed class GameSession : IDisposable
         ownDir = prefsDir == null;
         PrefsDir = prefsDir ?? Directory.CreateTempSubdirectory("game-prefs-").FullName;
         Environment.SetEnvironmentVariable("GAME_PREFS_DIR", PrefsDir);
+        // The game's server address is never reached: without a test's own server, its calls go to a closed local port.
+        if (Environment.GetEnvironmentVariable("HTTP_PROXY") == null) Environment.SetEnvironmentVariable("HTTP_PROXY", "http://127.0.0.1:9");
         host = alc.LoadFromAssemblyName(new AssemblyName("Host")).GetType("HostProgram");
         game = alc.LoadFromAssemblyName(new AssemblyName("Game")).GetType("Game");
         var w = new StringWriter();
