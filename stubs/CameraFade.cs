@@ -25,7 +25,6 @@ public class CameraFade : MonoBehaviour
             if (instance == null)
             {
                 GameObject go = new GameObject("__CameraFade");
-                go.hideFlags = HideFlags.HideAndDontSave;
                 instance = go.AddComponent<CameraFade>();
             }
             return instance;

@@ -7,11 +7,8 @@ namespace com.soomla.unity
 {
     public interface IStoreAssets
     {
-        int GetVersion();
-        VirtualCurrency[] GetCurrencies();
         VirtualGood[] GetGoods();
         VirtualCurrencyPack[] GetCurrencyPacks();
-        VirtualCategory[] GetCategories();
         NonConsumableItem[] GetNonConsumableItems();
     }
 
@@ -19,7 +16,7 @@ namespace com.soomla.unity
 
     public class MarketItem
     {
-        public enum Consumable { NONCONSUMABLE, CONSUMABLE }
+        public enum Consumable { NONCONSUMABLE }
         public string ProductId;
         public Consumable consumable;
         public double Price;
@@ -30,7 +27,6 @@ namespace com.soomla.unity
     {
         public MarketItem MarketItem;
         public PurchaseWithMarket(MarketItem marketItem) { MarketItem = marketItem; }
-        public PurchaseWithMarket(string productId, double price) : this(new MarketItem(productId, MarketItem.Consumable.CONSUMABLE, price)) { }
     }
 
     public abstract class VirtualItem
@@ -60,34 +56,19 @@ namespace com.soomla.unity
             : base(name, description, itemId, purchaseType) { }
     }
 
-    public class VirtualCurrency : VirtualItem
-    {
-        public VirtualCurrency(string name, string description, string itemId) : base(name, description, itemId) { }
-    }
+    public class VirtualCurrency { }
 
     public class VirtualCurrencyPack : PurchasableVirtualItem
     {
-        public int CurrencyAmount;
-        public string CurrencyItemId;
-        public VirtualCurrencyPack(string name, string description, string itemId, int currencyAmount, string currencyItemId, PurchaseType purchaseType)
-            : base(name, description, itemId, purchaseType) { CurrencyAmount = currencyAmount; CurrencyItemId = currencyItemId; }
+        public VirtualCurrencyPack(string name, string description, string itemId, PurchaseType purchaseType)
+            : base(name, description, itemId, purchaseType) { }
     }
 
-    public class VirtualCategory
-    {
-        public string Name;
-        public List<string> GoodItemIds;
-        public VirtualCategory(string name, List<string> goodItemIds) { Name = name; GoodItemIds = goodItemIds; }
-    }
+    public class VirtualCategory { }
 
     public static class Events
     {
         public static Action<PurchasableVirtualItem> OnMarketPurchase;
-        public static Action<PurchasableVirtualItem> OnMarketPurchaseStarted;
-        public static Action<PurchasableVirtualItem> OnMarketPurchaseCancelled;
-        public static Action<bool> OnRestoreTransactions;
-        public static Action OnStoreControllerInitialized;
-        public static Action<string> OnUnexpectedErrorInStore;
     }
 
     public static class StoreController
@@ -106,7 +87,6 @@ namespace com.soomla.unity
                 if (item != null) Events.OnMarketPurchase?.Invoke(item);
             }
         }
-        public static void BuyMarketItem(string productId) => StoreInventory.BuyItem(productId);
     }
 
     public static class StoreInventory

@@ -54,7 +54,7 @@ namespace UnityEngine
 
         static GameObject CreateObjects(GameObject src, Transform parent, Dictionary<Object, Object> map)
         {
-            var g = new GameObject(src.name) { tag = src.tag, layer = src.layer };
+            var g = new GameObject(src.name) { tag = src.tag };
             g.activeFlag = src.activeFlag;
             map[src] = g;
             map[src.transform] = g.transform;

@@ -17,10 +17,8 @@ namespace UnityEngine
             public string Kind;
             public Rect Rect;
             public Matrix4x4 Matrix;
-            public string Text;
             public GUISkin Skin;
-            public Texture Texture;
-            public Rect TexCoords;
+            public string Text;
         }
 
         /// <summary>Starts at the screen centre.</summary>
@@ -32,24 +30,17 @@ namespace UnityEngine
         public static List<string> OpenedUrls = new List<string>();
         /// <summary>Exceptions thrown by game callbacks (Update, OnGUI, coroutines...): logged and counted, the run goes on.</summary>
         public static List<string> Errors = new List<string>();
-        /// <summary>What Application.platform answers.</summary>
-        public static RuntimePlatform Platform = RuntimePlatform.WindowsPlayer;
-        /// <summary>Seed for Random (set before its first use); null = unseeded.</summary>
-        public static int? Seed;
 
         internal static readonly List<GameObject> Objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> Behaviours = new List<MonoBehaviour>();
         internal static readonly List<Camera> Cameras = new List<Camera>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<Object> destroyQueue = new List<Object>();
-        static readonly List<(Object obj, double at)> laterDestroys = new List<(Object, double)>();
-        class Invocation { public MonoBehaviour mb; public string name; public double at; public float repeat; }
-        static readonly List<Invocation> invokes = new List<Invocation>();
 
         internal static double time, unscaledTime;
         internal static float timeScale = 1f;
         internal static int frameCount;
-        internal static bool inFrame, inGui;
+        internal static bool inFrame;
 
         // input of the current frame
         static GameObject tapTarget;
@@ -62,9 +53,6 @@ namespace UnityEngine
 
         /// <summary>Marks a host-built object as a prefab asset: it never updates, is not found and not hit; Instantiate makes live clones.</summary>
         public static GameObject MakePrefab(GameObject go) { go.isPrefab = true; return go; }
-
-        /// <summary>Live objects (not destroyed, not prefabs; inactive ones included) in creation order.</summary>
-        public static GameObject[] LiveObjects() => Objects.Where(g => !g.IsDead && !g.transform.root.gameObject.isPrefab).ToArray();
 
         public static void Tap(GameObject go) => tapTarget = go;
         public static void TapAt(Vector3 pixels) => tapAt = pixels;
@@ -94,12 +82,9 @@ namespace UnityEngine
                 foreach (MonoBehaviour mb in Behaviours.ToArray())
                     if (mb.started && Runs(mb)) Call(mb, "Update");
                 RunCoroutines();
-                RunInvokes();
                 foreach (MonoBehaviour mb in Behaviours.ToArray())
                     if (mb.started && Runs(mb)) Call(mb, "LateUpdate");
                 RunGui();
-                foreach (var d in laterDestroys.ToArray())
-                    if (time >= d.at) { laterDestroys.Remove(d); QueueDestroy(d.obj); }
             }
             finally { inFrame = false; }
             foreach (Object o in destroyQueue.ToArray()) DestroyNow(o);
@@ -192,7 +177,6 @@ namespace UnityEngine
             Event.current = keyThisFrame.HasValue
                 ? new Event { type = EventType.KeyDown, keyCode = keyThisFrame.Value }
                 : new Event { type = EventType.Repaint };
-            inGui = true;
             try
             {
                 foreach (MonoBehaviour mb in Behaviours.ToArray())
@@ -202,7 +186,7 @@ namespace UnityEngine
                     Call(mb, "OnGUI");
                 }
             }
-            finally { inGui = false; Event.current = null; }
+            finally { Event.current = null; }
         }
 
         // ---------- reflection calls ----------
@@ -247,8 +231,7 @@ namespace UnityEngine
             if (type == typeof(Transform) && go.components.Count > 0) return go.transform;
             if (awake)
                 foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                    foreach (Type req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                        if (req != null && go.GetComponent(req) == null) AddComponent(go, req, true);
+                    if (go.GetComponent(rc.m_Type0) == null) AddComponent(go, rc.m_Type0, true);
             Component c = (Component)Activator.CreateInstance(type, true);
             c.go = go;
             go.components.Add(c);
@@ -269,7 +252,6 @@ namespace UnityEngine
             if (inFrame) { if (!destroyQueue.Contains(o)) destroyQueue.Add(o); }
             else DestroyNow(o);
         }
-        internal static void QueueDestroyLater(Object o, float t) => laterDestroys.Add((o, time + t));
 
         internal static void DestroyNow(Object o)
         {
@@ -304,12 +286,6 @@ namespace UnityEngine
             coroutines.Add(co);
             Step(co);
             return co;
-        }
-
-        internal static void StopCoroutines(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine c in coroutines)
-                if (c.owner == (object)owner && (routine == null || c.stack.Contains(routine))) c.stopped = true;
         }
 
         static void Step(Coroutine co)
@@ -359,28 +335,9 @@ namespace UnityEngine
             }
             coroutines.RemoveAll(c => c.done);
         }
-
-        // ---------- Invoke ----------
-        internal static void Invoke(MonoBehaviour mb, string name, float t, float repeat) =>
-            invokes.Add(new Invocation { mb = mb, name = name, at = time + t, repeat = repeat });
-        internal static void CancelInvoke(MonoBehaviour mb, string name) =>
-            invokes.RemoveAll(i => i.mb == (object)mb && (name == null || i.name == name));
-        internal static bool IsInvoking(MonoBehaviour mb, string name) => invokes.Any(i => i.mb == (object)mb && i.name == name);
-        static void RunInvokes()
-        {
-            foreach (Invocation i in invokes.ToArray())
-            {
-                if (i.mb.IsDead) { invokes.Remove(i); continue; }
-                if (time + 1e-6 < i.at) continue;
-                if (i.repeat > 0) i.at += i.repeat; else invokes.Remove(i);
-                Call(i.mb, i.name);
-            }
-        }
     }
 
-    public class YieldInstruction { }
-
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
@@ -390,11 +347,9 @@ namespace UnityEngine
         internal bool stopped, done;
     }
 
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 }

@@ -13,7 +13,6 @@ namespace UnityEngine
         readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
         public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value ?? ""));
         public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString(System.Globalization.CultureInfo.InvariantCulture));
-        public Dictionary<string, string> headers => new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } };
         public byte[] data
         {
             get
@@ -34,7 +33,7 @@ namespace UnityEngine
     /// else the failure message or "code reason" for a non-2xx status. A coroutine yielding it resumes
     /// on a later frame, once the engine has waited (real time) for it to finish.
     /// </summary>
-    public class WWW : IDisposable
+    public class WWW
     {
         static readonly Dictionary<string, HttpClient> clients = new Dictionary<string, HttpClient>();
 
@@ -54,12 +53,9 @@ namespace UnityEngine
         string body = "", err;
         byte[] raw = new byte[0];
 
-        public string url { get; }
-        public WWW(string url) : this(url, (byte[])null) { }
         public WWW(string url, WWWForm form) : this(url, form.data) { }
         public WWW(string url, byte[] postData)
         {
-            this.url = url;
             task = Fetch(url, postData);
         }
 
@@ -85,13 +81,7 @@ namespace UnityEngine
         internal void WaitDone() { try { task.Wait(); } catch { } }
 
         public bool isDone => task.IsCompleted;
-        public float progress => isDone ? 1f : 0f;
         public string text => isDone ? body : "";
-        public byte[] bytes => isDone ? raw : new byte[0];
         public string error => isDone ? err : null;
-        public void Dispose() { }
-
-        public static string EscapeURL(string s) => Uri.EscapeDataString(s);
-        public static string UnEscapeURL(string s) => Uri.UnescapeDataString(s.Replace('+', ' '));
     }
 }
