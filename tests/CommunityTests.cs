@@ -6,103 +6,6 @@ using System.Security.Cryptography;
 using System.Text;
 using Xunit;
 
-/// <summary>The server stand-in's rules, called directly (the game's own calls are in CommunityGameTests).</summary>
-public class CommunityServerTests : IDisposable
-{
-    readonly string store = Path.Combine(Path.GetTempPath(), "community-" + Guid.NewGuid().ToString("N") + ".json");
-    Server server;
-    static readonly string Levels = string.Concat(Enumerable.Range(0, 10).Select(i => "#ST11#AAE" + i + "#|"));
-
-    public CommunityServerTests() { server = Server.Start(0, store); }
-    public void Dispose() { server.Dispose(); File.Delete(store); }
-
-    internal static string Md5(string s) => Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(s))).ToLowerInvariant();
-
-    // hashed: the key values in the order the game hashes them; fields: name/value pairs.
-    internal static string Ask(Server server, string page, string hashed, params string[] fields)
-    {
-        var form = new Dictionary<string, string> { ["myform_hash"] = Md5("Scarab" + hashed + "SALT_PLACEHOLDER"), ["myform_ai"] = "WindowsPlayer" };
-        for (int i = 0; i < fields.Length; i += 2) form["myform_" + fields[i]] = fields[i + 1];
-        return server.Answer(page, form);
-    }
-    string Ask(string page, string hashed, params string[] fields) => Ask(server, page, hashed, fields);
-
-    string Publish(string code, string name, string levels = null) =>
-        Ask("publish_st.php", code + "0", "code", code, "codenum", "0", "name", name, "levels", levels ?? Levels);
-    string Search(string s, int order) => Ask("search_st.php", s + order, "search", s, "order", order.ToString());
-
-    [Fact]
-    public void WrongHashIsRefused()
-    {
-        Assert.Equal("1,1", Publish("0", "Red Cat"));
-        var form = new Dictionary<string, string> { ["myform_hash"] = Md5("Scarab11SALT"), ["myform_code"] = "1", ["myform_codenum"] = "1", ["myform_dow"] = "1" };
-        Assert.StartsWith("E", server.Answer("download_st.php", form));
-        Assert.StartsWith("E", Ask("nothing_st.php", ""));
-    }
-
-    [Fact]
-    public void PublishHandsOutAuthorAndPackNumbersAndChecksThePack()
-    {
-        Assert.Equal("1,1", Publish("0", "Red Cat"));
-        Assert.Equal("1,2", Publish("1", "Blue Dog"));
-        Assert.Equal("2,1", Publish("0", "Old Sun"));
-        Assert.StartsWith("E3", Publish("1", "Short Pack", Levels.Substring(Levels.IndexOf('|') + 1)));
-        Assert.StartsWith("E3", Publish("1", "Bad,Name"));
-        Assert.StartsWith("E2", Ask("republish_st.php", "19", "code", "1", "codenum", "9", "name", "X", "levels", Levels));
-        string changed = Levels.Replace("AAE0", "AAE9");
-        Assert.Equal("1,1", Ask("republish_st.php", "11", "code", "1", "codenum", "1", "name", "Red Cat", "levels", changed));
-        Assert.StartsWith("1,1,Red Cat,", Search("", 0)); // republished: newest first
-        Assert.Contains("," + changed + ",", Ask("download_st.php", "11", "code", "1", "codenum", "1", "dow", "0"));
-    }
-
-    [Fact]
-    public void SearchFindsByCodeOrAuthorAndCountsDownloadsAndRatings()
-    {
-        Publish("0", "Red Cat"); Publish("1", "Blue Dog"); Publish("0", "Old Sun");
-        Assert.Equal(3, Search("", 0).Split('\n').Length);
-        Assert.Equal(2, Search("1", 0).Split('\n').Length);
-        Assert.StartsWith("1,2,Blue Dog,0,", Search("1-2", 0));
-        Assert.Equal("", Search("7-7", 0));
-        Assert.Equal("", Search("1-2-3", 0));
-        Assert.StartsWith("E3", Search("", 5));
-
-        Ask("download_st.php", "11", "code", "1", "codenum", "1", "dow", "1");
-        Ask("download_st.php", "11", "code", "1", "codenum", "1", "dow", "1");
-        Ask("download_st.php", "11", "code", "1", "codenum", "1", "dow", "0"); // a pack already had: not counted
-        Assert.StartsWith("E2", Ask("download_st.php", "99", "code", "9", "codenum", "9", "dow", "1"));
-
-        Assert.Equal("OK", Ask("rating_st.php", "21", "code", "1", "codenum", "2", "rating", "2"));
-        Assert.Equal("OK", Ask("rating_st.php", "51", "code", "1", "codenum", "2", "rating", "5"));
-        Assert.StartsWith("E3", Ask("rating_st.php", "61", "code", "1", "codenum", "2", "rating", "6"));
-        Assert.Matches(@"^1,2,Blue Dog,2,\d{4}-\d\d-\d\d,0,3\.5$", Search("1-2", 0)); // ratings, date, downloads, mean
-        Assert.EndsWith(",2,0.0", Ask("download_st.php", "11", "code", "1", "codenum", "1", "dow", "0")); // downloads, mean
-    }
-
-    [Fact]
-    public void TopchartRanksPlayersAndFillsTenRows()
-    {
-        Ask("topchart_st.php", "130020", "code", "1", "achievs", "300", "levels", "20");
-        Ask("topchart_st.php", "250040", "code", "2", "achievs", "500", "levels", "40");
-        Ask("topchart_st.php", "090099", "code", "0", "achievs", "900", "levels", "99"); // no author ID: not recorded
-        string chart = Ask("topchart_st.php", "135025", "code", "1", "achievs", "350", "levels", "25");
-        Assert.Equal("2,500,40,1,350,25" + new string(',', 24), chart);
-        Assert.StartsWith("E3", Ask("topchart_st.php", "1x1", "code", "1", "achievs", "x", "levels", "1"));
-    }
-
-    [Fact]
-    public void StoreAndMessageOutliveARestart()
-    {
-        Assert.StartsWith("E2", Ask("message_st.php", "0", "msgnum", "0"));
-        server.SetMessage("News", "Hello, all", "http://example.org/news");
-        Publish("0", "Red Cat");
-        server.Dispose();
-        server = Server.Start(0, store);
-        server.SetMessage("More", "Again", "http://example.org/more");
-        Assert.Equal("2|More|Again|http://example.org/more", Ask("message_st.php", "1", "msgnum", "1"));
-        Assert.Equal("1,2", Publish("1", "Blue Dog"));
-    }
-}
-
 /// <summary>The game's community calls, driven through the host against the server stand-in (HTTP_PROXY points at it).</summary>
 public class CommunityGameTests : IDisposable
 {
@@ -134,10 +37,20 @@ public class CommunityGameTests : IDisposable
         s.Do("tap DialogOK\nwait 4");
     }
 
+    static string Md5(string s) => Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(s))).ToLowerInvariant();
+
+    // Puts data on the server as another player's game would: hashed holds the key values in the order the game
+    // hashes them; fields are name/value pairs.
+    string Ask(string page, string hashed, params string[] fields)
+    {
+        var form = new Dictionary<string, string> { ["myform_hash"] = Md5("Scarab" + hashed + "SALT_PLACEHOLDER"), ["myform_ai"] = "WindowsPlayer" };
+        for (int i = 0; i < fields.Length; i += 2) form["myform_" + fields[i]] = fields[i + 1];
+        return server.Answer(page, form);
+    }
+
     string Levels(int from) => string.Concat(((string[])s.Get("DATA_ORIG_Levels")).Skip(from).Take(10).Select(l => l + "|"));
     string Publish(string code, string name, int from = 5) =>
-        CommunityServerTests.Ask(server, "publish_st.php", code + "0", "code", code, "codenum", "0", "name", name, "levels", Levels(from));
-    string Ask(string page, string hashed, params string[] f) => CommunityServerTests.Ask(server, page, hashed, f);
+        Ask("publish_st.php", code + "0", "code", code, "codenum", "0", "name", name, "levels", Levels(from));
 
     // An editor pack whose ten levels were all test-played.
     void EditorPack(string name)

@@ -87,7 +87,6 @@ public class DialogTests
         goal.Play();
         Assert.True((bool)running.isPlaying);
         Assert.Contains("MODE 5 PAUSE", s.Do("tap panelCircle\nwait 2"));
-        s.Call("UnPauseAudioInObjects", true);
         Assert.False((bool)running.isPlaying);
         Assert.False((bool)goal.isPlaying);
 
