@@ -14,6 +14,9 @@ public static class Scene
 
     public static Game Build()
     {
+        // The project's script execution order: the scarabs update last, so they read the marks (-99) that the stone
+        // balls put on their tiles in the same frame, after Game has aged the board's marks.
+        Engine.ExecutionOrder[typeof(Bug)] = 1;
         var cam = new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
         cam.orthographicSize = Screen.height / (float)Screen.width * 13.7f;
         var board = Go("board", 0, 0, 98, 30, 40, On, 0);

@@ -822,7 +822,7 @@ public class Bug : MonoBehaviour
 								{
 									if (Game.Field(FX - 1, FY) >= 0 || Game.Field(FX - 1, FY) == -1 || Game.Field(FX - 1, FY) == -2)
 									{
-										if (Game.Field(FX - 1, FY) >= 0 && (Game.Mask(FX - 2, FY) >= 0 || Game.Mask(FX - 2, FY) == -3 || Game.Mask(FX - 2, FY) == -4 || Game.Mask(FX - 2, FY) == -15) ||
+										if (Game.Field(FX - 1, FY) >= 0 && (Game.Mask(FX - 2, FY) >= 0 || Game.Mask(FX - 2, FY) == -1 || Game.Mask(FX - 2, FY) == -2 || Game.Mask(FX - 2, FY) == -15) ||
 										    (Game.Field(FX - 1, FY) == -1 && (Game.Mask(FX - 1, FY + 1) >= 0 || Game.Mask(FX - 1, FY + 1) == -2 || Game.Mask(FX - 1, FY + 1) == -3 || Game.Mask(FX - 1, FY + 1) == -15)) ||
 										    (Game.Field(FX - 1, FY) == -2 && (Game.Mask(FX - 1, FY - 1) >= 0 || Game.Mask(FX - 1, FY - 1) == -1 || Game.Mask(FX - 1, FY - 1) == -4 || Game.Mask(FX - 1, FY - 1) == -15))
 										   )

@@ -33,6 +33,9 @@ namespace UnityEngine
 
         internal static readonly List<GameObject> Objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> Behaviours = new List<MonoBehaviour>();
+
+        /// <summary>The project's script execution order: a script with a lower number updates first (default 0), else in creation order.</summary>
+        public static readonly Dictionary<Type, int> ExecutionOrder = new Dictionary<Type, int>();
         internal static readonly List<Camera> Cameras = new List<Camera>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<Object> destroyQueue = new List<Object>();
@@ -79,7 +82,7 @@ namespace UnityEngine
                 ApplyInput();
                 MouseEvents();
                 StartPending();
-                foreach (MonoBehaviour mb in Behaviours.ToArray())
+                foreach (MonoBehaviour mb in Behaviours.OrderBy(b => ExecutionOrder.GetValueOrDefault(b.GetType())).ToArray())
                     if (mb.started && Runs(mb)) Call(mb, "Update");
                 RunCoroutines();
                 foreach (MonoBehaviour mb in Behaviours.ToArray())
