@@ -43,12 +43,6 @@ namespace UnityEngine
                     CopyFields(src, (Component)pair.Value, map);
                     if (pair.Value is Renderer r) r.ownMat = r.mat != null;
                 }
-            foreach (var pair in new List<KeyValuePair<Object, Object>>(map))
-                if (pair.Value is MonoBehaviour mb && mb.gameObject.activeInHierarchy)
-                {
-                    Engine.Call(mb, "Awake");
-                    if (mb.enabled) Engine.Call(mb, "OnEnable");
-                }
             return map;
         }
 

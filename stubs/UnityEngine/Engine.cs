@@ -50,9 +50,8 @@ namespace UnityEngine
         static Vector3? tapAt;
         static KeyCode? pendingKey;
         internal static KeyCode? keyThisFrame;
-        internal static bool mouseHeld, mousePressed, mouseReleased;
+        internal static bool mouseHeld, mousePressed;
         internal static Vector3 mousePos;
-        static GameObject pressedObject;
 
         /// <summary>Marks a host-built object as a prefab asset: it never updates, is not found and not hit; Instantiate makes live clones.</summary>
         public static GameObject MakePrefab(GameObject go) { go.isPrefab = true; return go; }
@@ -85,8 +84,6 @@ namespace UnityEngine
                 foreach (MonoBehaviour mb in Behaviours.OrderBy(b => ExecutionOrder.GetValueOrDefault(b.GetType())).ToArray())
                     if (mb.started && Runs(mb)) Call(mb, "Update");
                 RunCoroutines();
-                foreach (MonoBehaviour mb in Behaviours.ToArray())
-                    if (mb.started && Runs(mb)) Call(mb, "LateUpdate");
                 RunGui();
             }
             finally { inFrame = false; }
@@ -108,7 +105,6 @@ namespace UnityEngine
             else mousePos = MousePixels;
             mouseHeld = tapped || MouseDown;
             mousePressed = tapped || (mouseHeld && !wasHeld);
-            mouseReleased = !mouseHeld && wasHeld;
             keyThisFrame = pendingKey;
             pendingKey = null;
         }
@@ -124,9 +120,8 @@ namespace UnityEngine
             else target = HitTest(mousePos);
             tapTarget = null;
             tapAt = null;
-            if (mousePressed && target != null) { pressedObject = target; Send(target, "OnMouseDown"); }
+            if (mousePressed && target != null) Send(target, "OnMouseDown");
             if (mouseHeld && target != null && !target.IsDead) Send(target, "OnMouseOver");
-            if (mouseReleased && pressedObject != null && !pressedObject.IsDead) { Send(pressedObject, "OnMouseUp"); pressedObject = null; }
         }
 
         /// <summary>The live object with an enabled collider whose world xy box holds the point; smallest z wins.</summary>
@@ -240,13 +235,7 @@ namespace UnityEngine
             go.components.Add(c);
             if (c is MonoBehaviour mb) Behaviours.Add(mb);
             if (c is Camera cam) Cameras.Add(cam);
-            if (awake && c is MonoBehaviour b && go.activeInHierarchy) Wake(b);
             return c;
-        }
-        static void Wake(MonoBehaviour b)
-        {
-            Call(b, "Awake");
-            if (b.enabled) Call(b, "OnEnable");
         }
 
         // ---------- destroy ----------
@@ -263,7 +252,7 @@ namespace UnityEngine
             {
                 foreach (Transform ch in g.transform.children.ToArray()) DestroyNow(ch.gameObject);
                 foreach (Component c in g.components.ToArray())
-                    if (c is MonoBehaviour mb) { Call(mb, "OnDestroy"); Behaviours.RemoveAll(x => ReferenceEquals(x, mb)); }
+                    if (c is MonoBehaviour mb) Behaviours.RemoveAll(x => ReferenceEquals(x, mb));
                 foreach (Component c in g.components) c.destroyed = true;
                 g.transform.parent?.children.RemoveAll(x => ReferenceEquals(x, g.transform));
                 g.destroyed = true;
@@ -273,7 +262,7 @@ namespace UnityEngine
             else if (o is Transform t) DestroyNow(t.gameObject);
             else if (o is Component c)
             {
-                if (c is MonoBehaviour mb) { Call(mb, "OnDestroy"); Behaviours.RemoveAll(x => ReferenceEquals(x, mb)); }
+                if (c is MonoBehaviour mb) Behaviours.RemoveAll(x => ReferenceEquals(x, mb));
                 c.destroyed = true;
                 c.go.components.RemoveAll(x => ReferenceEquals(x, c));
                 Cameras.RemoveAll(x => ReferenceEquals(x, c));

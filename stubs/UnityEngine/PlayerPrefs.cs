@@ -30,8 +30,7 @@ namespace UnityEngine
                     string[] p = line.Split('\t');
                     if (p.Length != 3) continue;
                     string key = Unescape(p[1]), v = Unescape(p[2]);
-                    prefs[key] = p[0] == "i" ? int.Parse(v, CultureInfo.InvariantCulture)
-                        : p[0] == "f" ? float.Parse(v, CultureInfo.InvariantCulture) : (object)v;
+                    prefs[key] = p[0] == "i" ? int.Parse(v, CultureInfo.InvariantCulture) : (object)v;
                 }
                 return prefs;
             }
@@ -42,8 +41,8 @@ namespace UnityEngine
             var sb = new StringBuilder();
             foreach (var kv in Prefs)
             {
-                string type = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-                string v = kv.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
+                string type = kv.Value is int ? "i" : "s";
+                string v = Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
                 sb.Append(type).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(v)).Append('\n');
             }
             Directory.CreateDirectory(Path.GetDirectoryName(FilePath));

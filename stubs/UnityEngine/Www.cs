@@ -29,7 +29,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// The request starts in the constructor (POST with a form, GET without). error is null on success,
+    /// The request starts in the constructor (a POST of the form). error is null on success,
     /// else the failure message or "code reason" for a non-2xx status. A coroutine yielding it resumes
     /// on a later frame, once the engine has waited (real time) for it to finish.
     /// </summary>
@@ -63,14 +63,9 @@ namespace UnityEngine
         {
             try
             {
-                HttpResponseMessage r;
-                if (postData == null) r = await Client().GetAsync(url).ConfigureAwait(false);
-                else
-                {
-                    var content = new ByteArrayContent(postData);
-                    content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/x-www-form-urlencoded");
-                    r = await Client().PostAsync(url, content).ConfigureAwait(false);
-                }
+                var content = new ByteArrayContent(postData);
+                content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/x-www-form-urlencoded");
+                HttpResponseMessage r = await Client().PostAsync(url, content).ConfigureAwait(false);
                 raw = await r.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
                 body = Encoding.UTF8.GetString(raw);
                 if (!r.IsSuccessStatusCode) err = (int)r.StatusCode + " " + r.ReasonPhrase;
