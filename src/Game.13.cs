@@ -35,6 +35,9 @@ public partial class Game : MonoBehaviour {
 						TileSelectedY = y;
 						UndoIndex = dragStartUndo;
 						ReloadLevel ();
+				} else if (touching) {
+						// a swipe that began on an empty tile selects nothing on its way
+						return;
 				} else if (levelEditor [x, y, 0] == 0 && levelEditor [x, y, 1] == 0) {
 						// empty tile deselects
 						TileSelectedX = -1;

@@ -106,6 +106,8 @@ public class EditorTests
         Assert.Contains("ROW 3: 1 1/221 1 1/101 0 0 |", Last(s.Do("tap ButtonRedo")));
         // a tile without an object moves as the tile
         Assert.Contains("ROW 3: 1 1/221 0 1/101 0 1 |", Last(s.Do("drag 3 3 6 3")));
+        // a swipe that begins on an empty tile picks nothing up on its way
+        Assert.Contains("ROW 3: 1 1/221 0 1/101 0 1 |", Last(s.Do("tile 5 3\ndrag 5 3 2 3")));
     }
 
     [Fact]
