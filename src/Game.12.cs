@@ -173,11 +173,7 @@ public partial class Game : MonoBehaviour
 						ModeSetting = 8;
 						moding = 1f;
 				} else if (control == SearchRating) {
-						DialogBlock.renderer.enabled = true;
-						DialogBlock.collider.enabled = true;
-						DialogOK.renderer.enabled = true;
-						DialogOK.collider.enabled = true;
-						DialogOK.renderer.material.SetTextureOffset ("_MainTex", new Vector2 (0.75f, 0.25f));
+						OpenForm ();
 						SForm0.collider.enabled = true;
 						SForm1.collider.enabled = true;
 						SForm2.collider.enabled = true;
@@ -218,11 +214,7 @@ public partial class Game : MonoBehaviour
 						ModeSetting = 8;
 						moding = 1f;
 				} else if (control == SearchBar) {
-						DialogBlock.renderer.enabled = true;
-						DialogBlock.collider.enabled = true;
-						DialogOK.renderer.enabled = true;
-						DialogOK.collider.enabled = true;
-						DialogOK.renderer.material.SetTextureOffset ("_MainTex", new Vector2 (0.75f, 0.25f));
+						OpenForm ();
 						SEARCHFORM = true;
 						// ModeSetting 100 turns on the keypad.
 						ModeSetting = 100;
@@ -266,6 +258,17 @@ public partial class Game : MonoBehaviour
 						NextLevel ();
 				}
 		}
+	}
+
+	/// <summary>
+	/// A form shows over DialogBlock, which takes the taps behind it, and closes with DialogOK.
+	/// </summary>
+	private static void OpenForm() {
+		DialogBlock.renderer.enabled = true;
+		DialogBlock.collider.enabled = true;
+		DialogOK.renderer.enabled = true;
+		DialogOK.collider.enabled = true;
+		DialogOK.renderer.material.SetTextureOffset ("_MainTex", new Vector2 (0.75f, 0.25f));
 	}
 
 	/// <summary>
