@@ -99,6 +99,8 @@ public partial class Game : MonoBehaviour
         PlayerPrefs.SetInt("STAT_LAST_Minutes", STAT_LAST_Minutes);
 
         PlayerPrefs.Save();
+        // The totals follow what is saved, such as achievements added since the last load.
+        CalculateSettingsAndStats();
     }
 
     /// <summary>

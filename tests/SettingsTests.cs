@@ -11,15 +11,18 @@ public class SettingsTests
     {
         using var first = new GameSession();
         Assert.Equal("-", first.Get("SETTING_ORIG_Levels"));
+        first.Set("STAT_TOTAL_Pauses", 10); // this finish earns "Relaxing Rookie", 5 points
         Assert.Contains("L -80,-435 0 / 5", first.Do("tap panelCircle\nwait 3"));
-        string run = first.Do("tap Pack1\nwait 2\ntap -400 -380\nwait 3\ntap DialogOK\nwait 1\ntile 3 6\nwait 6");
+        string run = first.Do("tap Pack1\nwait 2\ntap -400 -380\nwait 3\ntap DialogOK\nwait 1\ntile 3 6\nwait 16");
         Assert.Contains("MODE 4 FINISHED", run);
         Assert.Equal("0-", first.Get("SETTING_ORIG_Levels"));
         Assert.Contains("L -80,-435 1 / 5", first.Do("tap ButtonBackMenu\nwait 1\ntap DialogYes\nwait 5\ntap panelCircle\nwait 4"));
         first.Do("tap panelCircle\nwait 4\ntap ButtonSound");
         string stats = first.Do(Stats);
-        // levels played, scarabs touched and saved
+        // the points total at once, levels played, achievements gained, scarabs touched and saved
+        Assert.Contains("L -100,-670 5\n", stats);
         Assert.Contains("L 225,-240 1\n", stats);
+        Assert.Contains("L 225,-120 1\n", stats);
         Assert.Contains("L 225,-60 1\n", stats);
         Assert.Contains("L 225,0 1\n", stats);
 
