@@ -89,7 +89,7 @@ public partial class Game : MonoBehaviour
     /// Coroutine run by ModeSetting 22: waits SEARCH_DELAY like WWWDownload, sends SearchString
     /// (empty, an author ID or "ID-NUM") and SearchOrder, and fills SEARCH_RESULTS from the reply,
     /// one row per line of seven fields: ID, NUM, name, ratings count, date, downloads, rating.
-    /// Column 7 is "1" for a pack already downloaded. Ends with SetSearch.
+    /// Column 7 is "1" for a pack that stands in one of the slots. Ends with SetSearch.
     /// </summary>
     private IEnumerator WWWSearch()
     {
@@ -140,7 +140,14 @@ public partial class Game : MonoBehaviour
                         {
                             SEARCH_RESULTS[SEARCH_TOTAL, c] = tmp[c];
                         }
-                        SEARCH_RESULTS[SEARCH_TOTAL, 7] = SETTING_Community_Packs_Downloaded.Contains("*" + tmp[0] + "-" + tmp[1] + "*") ? "1" : "0";
+                        SEARCH_RESULTS[SEARCH_TOTAL, 7] = "0";
+                        for (int s = 0; s < SETTING_Community_Packs.GetLength(0); s++)
+                        {
+                            if (SETTING_Community_Packs[s, 1] == tmp[0] + "-" + tmp[1])
+                            {
+                                SEARCH_RESULTS[SEARCH_TOTAL, 7] = "1";
+                            }
+                        }
                         SEARCH_TOTAL++;
                     }
                 }

@@ -142,6 +142,25 @@ public class CommunityGameTests : IDisposable
         Assert.Contains((string)s.Get("levelCURRENT"), Levels(5));
     }
 
+    [Fact]
+    public void ADeletedPackIsOfferedAgainAndDownloadsIntoItsSlotCountedOnce()
+    {
+        Open();
+        Publish("0", "Red Cat");
+        s.Do("tap panelCircle\nwait 3\ntap PackSelect\nwait 1\ntap Pack1\nwait 3\ntap PackDownload1\ntap DialogYes\nwait 8");
+        var cp = (string[,])s.Get("SETTING_Community_Packs");
+        Assert.Equal("1-1", cp[0, 1]);
+        s.Do("tap PackDelete1\ntap DialogYes\nwait 1");
+        Assert.Equal("", cp[0, 1]);
+        string found = Last(s.Do("tap Pack1\nwait 3"));
+        Assert.Contains("L -280,-420 Red Cat\n", found);
+        Assert.Contains(" PackDownload1", found);
+        s.Do("tap PackDownload1\ntap DialogYes\nwait 8");
+        Assert.Equal("1-1", cp[0, 1]);
+        Assert.Equal("*1-1*", s.Get("SETTING_Community_Packs_Downloaded"));
+        Assert.Equal(1, server.Data.Packs[0].Downloads);
+    }
+
     static string Rows(string screen) => string.Join(" ", screen.Split('\n').Where(l => l.StartsWith("L -500,-410") || l.StartsWith("L -500,-230") || l.StartsWith("L -500,-50")).Select(l => l.Substring(l.LastIndexOf(' ') + 1)));
 
     [Fact]
