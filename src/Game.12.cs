@@ -124,6 +124,8 @@ public partial class Game : MonoBehaviour
 				} else if (slot >= 0 && PackTab == 3) {
 						int p = (packEditorPage - 1) * 5 + slot + 1;
 						if (p > SETTING_Editor_Packs_Count) {
+								// Once every row of SETTING_Editor_Packs is used, nothing is created.
+								if (SETTING_Editor_Packs_Count == SETTING_Editor_Packs.GetLength (0)) return;
 								// "Create new pack": unpublished, ten empty levels (state "4" as
 								// ButtonExit gives an empty grid), nothing published yet.
 								int n = SETTING_Editor_Packs_Count++;

@@ -107,6 +107,17 @@ public class ControlTests
     }
 
     [Fact]
+    public void WithEveryEditorRowUsedCreateNewPackMakesNothing()
+    {
+        using var s = new GameSession();
+        s.Set("SETTING_Editor_Packs_Count", 100);
+        s.Do(Packs + "\ntap PackSelect\ntap PackSelect\nwait 1\n" + string.Concat(Enumerable.Repeat("tap ButtonRight\nwait 1\n", 20)));
+        Assert.Contains("L -280,-370 Create new pack\n", Last(s.Do("tap Pack1\nwait 2")));
+        Assert.Equal(100, s.Get("SETTING_Editor_Packs_Count"));
+        Assert.Empty(s.Errors);
+    }
+
+    [Fact]
     public void TapsDuringATransitionOrBehindADialogOrTheInboxAreDropped()
     {
         using var s = new GameSession();
