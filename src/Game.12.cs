@@ -293,8 +293,8 @@ public partial class Game : MonoBehaviour
 
 	/// <summary>
 	/// The finish screen's next level, as the N debug key's code does it: on through the original
-	/// packs, or the next of a community pack's ten levels; past the last one, dialog type 2's
-	/// path leads back.
+	/// packs (into one still locked by falcons as a tap on it does), or the next of a community
+	/// pack's ten levels; past the last one, dialog type 2's path leads back.
 	/// </summary>
 	private static void NextLevel() {
 		levSel++;
@@ -306,6 +306,15 @@ public partial class Game : MonoBehaviour
 		if (PackTab == 1 && packSel > packOrigTotal) {
 				packSel = packOrigTotal;
 				levSel = 25;
+		} else if (addanim && packSel >= 3 && CALCULATED_TOTAL_FALCONS < (packSel - 2) * 30) {
+				// As a tap on the pack: the "Level pack locked" dialog, with the falcons counted
+				// so far, and no level opens.
+				falconCountORIG = CALCULATED_TOTAL_FALCONS;
+				DialogParam = (packSel - 2) * 30;
+				packSel--;
+				levSel = 25;
+				ShowDialog (4);
+				return;
 		} else if (PackTab == 2 && levSel > 10) {
 				levSel = 10;
 		} else {

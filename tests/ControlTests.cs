@@ -94,6 +94,24 @@ public class ControlTests
         Assert.Equal(2, s.Get("levSel"));
         Assert.Equal(((string[])s.Get("DATA_ORIG_Levels"))[1], s.Get("levelCURRENT"));
 
+        // into a pack still locked by falcons: its dialog, as a tap on it, and no level; with them, its first level
+        s.Do("tap DialogOK\nwait 1");
+        s.Set("SETTING_ORIG_Levels", "00000" + new string('0', 24) + "3"); // 3 falcons, all on Lost Oasis 25
+        s.Set("SETTING_Achievements", new string('1', 100)); // no achievement shows first
+        s.Set("packSel", 2);
+        s.Set("levSel", 25);
+        s.Call("LevelFinished");
+        s.Do("wait 6");
+        string level = (string)s.Get("levelCURRENT");
+        Assert.Contains("DIALOG 4 OK | Level pack locked | Gain 27 more Falcons", s.Do("tap panelCircle\nwait 1"));
+        Assert.StartsWith("MODE 4 FINISHED\n", Last(s.Do("tap DialogOK\nwait 1")));
+        Assert.Equal(level, s.Get("levelCURRENT"));
+        s.Set("SETTING_ORIG_Levels", "00000" + new string('3', 10) + "-");
+        s.Call("CalculateSettingsAndStats");
+        s.Do("tap panelCircle\nwait 4");
+        Assert.Equal((3, 1), (s.Get("packSel"), s.Get("levSel")));
+        Assert.Equal(((string[])s.Get("DATA_ORIG_Levels"))[30], s.Get("levelCURRENT"));
+
         // past the last original level: dialog type 2's path back to the level select
         s.Do("tap DialogOK\nwait 1");
         s.Set("packSel", 5);
