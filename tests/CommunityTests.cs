@@ -151,13 +151,17 @@ public class CommunityGameTests : IDisposable
         var cp = (string[,])s.Get("SETTING_Community_Packs");
         Assert.Equal("1-1", cp[0, 1]);
         s.Do("tap PackDelete1\ntap DialogYes\nwait 1");
+        using var again = new GameSession(s.PrefsDir); // a restart
+        again.MarkBought("st_community4");
+        again.Do("wait 1\ntap DialogOK\nwait 4\ntap panelCircle\nwait 3\ntap PackSelect\nwait 1");
+        cp = (string[,])again.Get("SETTING_Community_Packs");
         Assert.Equal("", cp[0, 1]);
-        string found = Last(s.Do("tap Pack1\nwait 3"));
+        string found = Last(again.Do("tap Pack1\nwait 3"));
         Assert.Contains("L -280,-420 Red Cat\n", found);
         Assert.Contains(" PackDownload1", found);
-        s.Do("tap PackDownload1\ntap DialogYes\nwait 8");
+        again.Do("tap PackDownload1\ntap DialogYes\nwait 8");
         Assert.Equal("1-1", cp[0, 1]);
-        Assert.Equal("*1-1*", s.Get("SETTING_Community_Packs_Downloaded"));
+        Assert.Equal("*1-1*", again.Get("SETTING_Community_Packs_Downloaded"));
         Assert.Equal(1, server.Data.Packs[0].Downloads);
     }
 
