@@ -29,7 +29,7 @@ public class Anim : MonoBehaviour
         int index = (int)(animTime * fps);
         if (index >= totalCells && looping == 0) {
             if (selfDestruct && index > totalCells) {
-                Destroy(this);
+                Destroy(gameObject);
             }
             // When not looping, playback holds on the last frame once the run is over.
             index = totalCells - 1;

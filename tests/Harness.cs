@@ -63,7 +63,7 @@ public sealed class GameSession : IDisposable
     public IReadOnlyList<string> Errors => (List<string>)Asm("UnityEngine").GetType("UnityEngine.Engine").GetField("Errors").GetValue(null);
 
     MemberInfo Member(string name) => (MemberInfo)game.GetField(name, All) ?? game.GetProperty(name, All) ?? throw new MissingMemberException("Game", name);
-    Assembly Asm(string name) => alc.Assemblies.First(a => a.GetName().Name == name);
+    public Assembly Asm(string name) => alc.Assemblies.First(a => a.GetName().Name == name);
     static object Unwrap(Func<object> f)
     {
         try { return f(); } catch (TargetInvocationException e) { throw e.InnerException; }

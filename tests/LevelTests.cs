@@ -1,3 +1,5 @@
+using System;
+using System.Reflection;
 using Xunit;
 
 /// <summary>The rules a level's play rests on, on levels typed into the editor's Return-key box and test-played.</summary>
@@ -21,5 +23,20 @@ public class LevelTests
         Assert.Contains("ROW 2: 0 43 0 0 0 0 | -8 15 ", Play("#ST11#AAAAAAAAAAAAACsAAAAAAB8ByQEAAAAAAAEAAAAAAAFyAgAAAAAAAAAAAAAAAAAAAAAAAABj#"));
         // The same upside down: going down, the ball below it; made after the scarab, the ball still marks its tile first.
         Assert.Contains("ROW 7: 0 43 0 0 0 0 | -8 15 ", Play("#ST11#AAAAAAAAAABjAAAAAAAAAAAAAAAAAAAAAXACAAAAAAABAAAAIAHJAQAAACsAAAAAAAAAAAAA#"));
+    }
+
+    [Fact]
+    public void AOneShotAnimationThatDestroysItselfTakesItsObjectAway()
+    {
+        using var s = new GameSession();
+        Assembly engine = s.Asm("UnityEngine");
+        Type anim = s.Asm("Game").GetType("Anim");
+        object fx = Activator.CreateInstance(engine.GetType("UnityEngine.GameObject"), "Fx", new[] { engine.GetType("UnityEngine.Renderer"), anim });
+        object a = fx.GetType().GetMethod("GetComponent", new[] { typeof(Type) }).Invoke(fx, new object[] { anim });
+        anim.GetField("looping").SetValue(a, 0);
+        anim.GetField("totalCells").SetValue(a, 2);
+        anim.GetField("selfDestruct").SetValue(a, true);
+        s.Do("wait 1");
+        Assert.True(fx.Equals(null));
     }
 }
