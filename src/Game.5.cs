@@ -383,7 +383,7 @@ if(moding==0) {
 	SetViewMode(MODE_PACK_SELECT); hierTime = -1f; hierRndTime = -2f; hierOppTime = -3f; falconTime = 0f; falconCount = 0; if(falconCountORIG>=90) { falconCount = falconCountORIG; }
 	} else if(ModeSetting==6) { // Close Pack Select
 	AchievsTop.transform.position = new Vector3(0,-11.02951f,AchievsTop.transform.localPosition.z);
-	AchievsBottom.transform.position = new Vector3(0,-11.02951f,AchievsTop.transform.localPosition.z);
+	AchievsBottom.transform.position = new Vector3(0,-11.02951f,AchievsBottom.transform.localPosition.z);
 	AchievsBack.transform.position = new Vector3(0,-11.02951f,AchievsBack.transform.localPosition.z);
 	AchievsBack.transform.localScale = new Vector3(AchievsBack.transform.localScale.x,0f,AchievsBack.transform.localScale.z);
 	} else if(ModeSetting==7) { // Close Play (Center)
