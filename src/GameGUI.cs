@@ -5,13 +5,14 @@ public partial class Game : MonoBehaviour {
 	
 	/// <summary>
 	/// Draws every piece of immediate-mode interface and also drives several timers and counters.
-	/// OnGUI runs once per GUI event, not once per frame, so each Time.deltaTime sum below grows on
-	/// every call.
+	/// OnGUI runs once per GUI event, not once per frame, so the timers below advance by dt, which is
+	/// Time.deltaTime on the repaint call and 0 on the other calls of the frame.
 	/// </summary>
 	private void OnGUI () {
 		// We don't want to have any GUI when paused
 		if ( Time.timeScale == 0 )
 			return;
+		float dt = Event.current.type == EventType.Repaint ? Time.deltaTime : 0f;
 
 		// Showing debug levels
 		// used to be 's', but now 'return' to not be handy or accidentally used
@@ -368,8 +369,8 @@ public partial class Game : MonoBehaviour {
 					// Showing hand
 					GUI.DrawTextureWithTexCoords ( new Rect(-100,-770,200,200), TexHand, new Rect ( 0.125f,0,0.125f,0.125f ), true );
 					// Count achievements
-					acTime += Time.deltaTime;
-					acSound += Time.deltaTime;
+					acTime += dt;
+					acSound += dt;
 					// The tick sound plays at most once per call, and only when 0.1 s has passed
 					// since the last one.
 					bool soundNeeded = (SETTING_Sound && acSound > 0.1f);
@@ -430,7 +431,7 @@ public partial class Game : MonoBehaviour {
 			if ( MODE == MODE_PACK_SELECT && (moding == 0 || ModeSetting == 7 || ModeSetting >= 90) )
 			{
 					// Counting falcons from packs for display
-					falconTime += Time.deltaTime;
+					falconTime += dt;
 					// Falcon counting waits 1 s. After that, subtracting 0.1 keeps falconTime just
 					// above 1, so one falcon is added every 0.1 s until the total is reached.
 					if ( falconTime > 1f ) {
@@ -535,7 +536,7 @@ public partial class Game : MonoBehaviour {
 									// is visible and has risen at least 1.5 units above the pack.
 									// packTimes then fades it in over 1 s, with alpha capped at 1.
 									if ( i == 0 && Pack1sub.renderer.enabled && Pack1sub.transform.position.y >= Pack1.transform.position.y+1.5f || i == 1 && Pack2sub.renderer.enabled && Pack2sub.transform.position.y >= Pack2.transform.position.y+1.5f || i == 2 && Pack3sub.renderer.enabled && Pack3sub.transform.position.y >= Pack3.transform.position.y+1.5f || i == 3 && Pack4sub.renderer.enabled && Pack4sub.transform.position.y >= Pack4.transform.position.y+1.5f || i == 4 && Pack5sub.renderer.enabled && Pack5sub.transform.position.y >= Pack5.transform.position.y+1.5f ) {
-										packTimes[i] += Time.deltaTime;
+										packTimes[i] += dt;
 										float ptm = packTimes[i];
 										if ( ptm > 1f ) 
 											ptm = 1f;
@@ -572,7 +573,7 @@ public partial class Game : MonoBehaviour {
 								// Just falcons count
 								} else if ( PackTab == 2 ) {
 									if ( i == 0 && Pack1sub.renderer.enabled && Pack1sub.transform.position.y >= Pack1.transform.position.y+1.5f || i == 1 && Pack2sub.renderer.enabled && Pack2sub.transform.position.y >= Pack2.transform.position.y+1.5f || i == 2 && Pack3sub.renderer.enabled && Pack3sub.transform.position.y >= Pack3.transform.position.y+1.5f || i == 3 && Pack4sub.renderer.enabled && Pack4sub.transform.position.y >= Pack4.transform.position.y+1.5f || i == 4 && Pack5sub.renderer.enabled && Pack5sub.transform.position.y >= Pack5.transform.position.y+1.5f ) {
-										packTimes[i] += Time.deltaTime;
+										packTimes[i] += dt;
 										float ptm = packTimes[i];
 										if ( ptm > 1f ) 
 											ptm = 1f;
@@ -643,7 +644,7 @@ public partial class Game : MonoBehaviour {
 								// uses entries 0 and 1, pack 2 uses 2 and 3.
 								scc = CALCULATED_LEVELS_IN_PACK[packIndex*2-2].ToString() + " / " + CALCULATED_LEVELS_IN_PACK[packIndex*2-1].ToString();
 								if ( i == 0 && Pack1sub.renderer.enabled && Pack1sub.transform.position.y >= Pack1.transform.position.y+1.5f || i == 1 && Pack2sub.renderer.enabled && Pack2sub.transform.position.y >= Pack2.transform.position.y+1.5f || i == 2 && Pack3sub.renderer.enabled && Pack3sub.transform.position.y >= Pack3.transform.position.y+1.5f || i == 3 && Pack4sub.renderer.enabled && Pack4sub.transform.position.y >= Pack4.transform.position.y+1.5f || i == 4 && Pack5sub.renderer.enabled && Pack5sub.transform.position.y >= Pack5.transform.position.y+1.5f ) {
-									packTimes[i] += Time.deltaTime;
+									packTimes[i] += dt;
 									float ptm = packTimes[i];
 									if ( ptm > 1f ) 
 										ptm = 1f;
@@ -727,7 +728,7 @@ public partial class Game : MonoBehaviour {
 				}
 				
 				// Increased time to move blink registration ...
-				levelProgressTime += Time.deltaTime;
+				levelProgressTime += dt;
 				// Here showing it
 				if ( PackTab == 1 ) {
 					for ( int ly=0; ly<levPackCount/5; ly++ ) {
@@ -878,7 +879,7 @@ public partial class Game : MonoBehaviour {
 								// PAUSE
 								if ( pauseBlinkCount < 5 && achievTime == 0 ) {
 									// Sun rise texts
-									pauseBlink += Time.deltaTime;
+									pauseBlink += dt;
 									// The blink cycle is 1.1 s, with the word visible for the
 									// first 0.6 s. Five cycles are shown, and the fourth and fifth
 									// are faded (0.5/0.75, then 0.2/0.4 alpha).
@@ -914,7 +915,7 @@ public partial class Game : MonoBehaviour {
 			} else if ( MODE == MODE_MENU && moding == 0 && pausing == 0 && pauseBlinkCount < 5 ) {
 				// PLAY
 					// Sun rise texts
-					pauseBlink += Time.deltaTime;
+					pauseBlink += dt;
 					while ( pauseBlink >= 1.1f ) {
 						pauseBlink -= 1.1f;
 						pauseBlinkCount++;
@@ -944,7 +945,7 @@ public partial class Game : MonoBehaviour {
 		if ( MODE == MODE_FINISHED && moding < 1f && pausing < 1.9f && finishedStars >= 0 )
 		{
 			// Default start moment
-			starring += 2f * Time.deltaTime;
+			starring += 2f * dt;
 			// Show stars all the time ...
 			Star1.renderer.enabled = true;
 			Star2.renderer.enabled = true;
@@ -1323,7 +1324,7 @@ public partial class Game : MonoBehaviour {
 								GUI.DrawTextureWithTexCoords ( new Rect(adjustX+10,-54+ay,40,80), TexLevels, new Rect ( 0.25f,0.0625f,0.03125f,0.0625f ), true );
 						}
 						// Fires exactly once, on the call where the negative delay crosses 0.
-						if ( achievForce && achievTime < 0 && achievTime + Time.deltaTime >= 0 ) {
+						if ( achievForce && achievTime < 0 && achievTime + dt >= 0 ) {
 							if ( SETTING_Sound ) audioAchiev.Play();
 							// Hiding Community Level Pack, so that when unlocking new one, can be seen apeaaring
 							if ( achiev >= 67 && achiev <= 79 ) {
@@ -1357,7 +1358,7 @@ public partial class Game : MonoBehaviour {
 							}
 						}
 						// Increasing time
-						achievTime += Time.deltaTime;
+						achievTime += dt;
 						// Changing achievement
 						if ( achievTime >= 7.2f ) {
 							// Moving all acievements in queue up
@@ -1408,7 +1409,7 @@ public partial class Game : MonoBehaviour {
 			Hand.renderer.enabled = false;
 			HandTouch.renderer.enabled = false;
 			// Tutorial time runs 1.2 times faster than real time.
-			tutorialTime += Time.deltaTime * 1.2f;
+			tutorialTime += dt * 1.2f;
 			// Any touch cancels tutorials 1 and 2. Tutorial 3 keeps running.
 			if ( TotalTouches > 0 && tutorial != 3 )
 				tutorial = 0;
