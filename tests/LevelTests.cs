@@ -2,7 +2,7 @@ using System;
 using System.Reflection;
 using Xunit;
 
-/// <summary>The rules a level's play rests on, on levels typed into the editor's Return-key box and test-played.</summary>
+/// <summary>The rules a level's play rests on, on levels typed into the editor's Return-key box and test-played, and its sprite animation.</summary>
 public class LevelTests
 {
     const string ToEditor = "tap 0 -76\nwait 3\ntap PackSelect\ntap PackSelect\ntap Pack1\ntap Pack1\nwait 2\ntap -400 -380\nwait 3";
