@@ -5,7 +5,7 @@ using System.Linq;
 using System.Runtime.Loader;
 using Xunit;
 
-/// <summary>Taps on menus, packs, levels, forms and dialogs: Game.ControlClicked (issue 5).</summary>
+/// <summary>Taps on menus, packs, levels, forms and dialogs: Game.ControlClicked.</summary>
 public class ControlTests
 {
     const string Packs = "tap panelCircle\nwait 3";

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Xunit;
 
-/// <summary>Dialogs and paused sounds (issue 4).</summary>
+/// <summary>Dialogs and paused sounds.</summary>
 public class DialogTests
 {
     const string Level1 = "tap panelCircle\nwait 3\ntap Pack1\nwait 2\ntap -400 -380\nwait 3";

@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>Editing level tiles (issue 6): SelectTile places with a tool, selects, and moves a tile's content by drag.</summary>
+/// <summary>Editing level tiles: SelectTile places with a tool, selects, and moves a tile's content by drag.</summary>
 public class EditorTests
 {
     const string ToEditor = "tap 0 -76\nwait 3\ntap PackSelect\ntap PackSelect\ntap Pack1\ntap Pack1\nwait 2\ntap -400 -380\nwait 3";

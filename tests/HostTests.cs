@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-/// <summary>The start (issue 2): the host opens the menu, the music switch outlives a restart, Escape quits.</summary>
+/// <summary>The start: the host opens the menu, the music switch outlives a restart, Escape quits.</summary>
 public class HostTests
 {
     [Fact]

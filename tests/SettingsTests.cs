@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-/// <summary>Saved settings, progress and statistics (issue 3).</summary>
+/// <summary>Saved settings, progress and statistics.</summary>
 public class SettingsTests
 {
     const string Stats = "tap ButtonAchievs\nwait 3\ntap ButtonStats\nwait 1";
