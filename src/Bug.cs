@@ -68,13 +68,13 @@ public class Bug : MonoBehaviour
 	{
 		// The six AudioSource components are taken by order, so the component order on the object
 		// must match these assignments.
-		Component[] componentsAudio = GetComponents<AudioSource>();
-		audioActivated = (AudioSource) componentsAudio[0];
-		audioDeactivated = (AudioSource) componentsAudio[1];
-		audioRunning = (AudioSource) componentsAudio[2];
-		audioEnlarging = (AudioSource) componentsAudio[3];
-		audioShrinking = (AudioSource) componentsAudio[4];
-		audioPushing = (AudioSource) componentsAudio[5];
+		AudioSource[] componentsAudio = GetComponents<AudioSource>();
+		audioActivated = componentsAudio[0];
+		audioDeactivated = componentsAudio[1];
+		audioRunning = componentsAudio[2];
+		audioEnlarging = componentsAudio[3];
+		audioShrinking = componentsAudio[4];
+		audioPushing = componentsAudio[5];
 		
 		animScript = gameObject.GetComponent<Anim>();
 		

@@ -18,9 +18,9 @@ public class Decay : MonoBehaviour
 	{
 		// Needs at least two AudioSources: the first plays on touch, the second when the collapse
 		// starts.
-		Component[] ass = GetComponents<AudioSource>();
-		audioDecay1 = ((AudioSource)ass[0]);
-		audioDecay2 = ((AudioSource)ass[1]);
+		AudioSource[] audioSources = GetComponents<AudioSource>();
+		audioDecay1 = audioSources[0];
+		audioDecay2 = audioSources[1];
 
 		Game.PositionToTile(transform.position, out FX, out FY);
 		Game.SetField(FX, FY, 30);

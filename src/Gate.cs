@@ -24,9 +24,9 @@ public class Gate : MonoBehaviour
     {
         // At least two AudioSources are needed: the first plays the raise sound, the second the
         // lower sound.
-        AudioSource[] tmp = GetComponents<AudioSource>();
-        audioUp = (AudioSource)tmp[0];
-        audioDown = (AudioSource)tmp[1];
+        AudioSource[] audioSources = GetComponents<AudioSource>();
+        audioUp = audioSources[0];
+        audioDown = audioSources[1];
 
         offset = new Vector2(0, 0.625f);
 

@@ -41,9 +41,9 @@ public class Sphere : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        AudioSource[] tmp = GetComponents<AudioSource>();
-        audioRolling = (AudioSource)tmp[0];
-        audioFalling = (AudioSource)tmp[1];
+        AudioSource[] audioSources = GetComponents<AudioSource>();
+        audioRolling = audioSources[0];
+        audioFalling = audioSources[1];
     }
 
     // Update is called once per frame
