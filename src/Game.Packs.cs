@@ -10,7 +10,7 @@ public partial class Game : MonoBehaviour
 		// pages.
 		packEditorTotal= SETTING_Editor_Packs_Count + 1;//add 1 for back button
 		// Ceiling of total over 5 slots per page; 8 entries gives 2 pages, 10 gives exactly 2.
-		packEditorPages= (int)(Math.Ceiling((packEditorTotal) / (float)(5)));
+		packEditorPages= (int)Math.Ceiling(packEditorTotal / 5f);
 		
 		packCommunityTotal= SETTING_Community_Packs_Count;
 		// Without the community purchase the tab shows one entry only, whatever the stored pack
@@ -20,7 +20,7 @@ public partial class Game : MonoBehaviour
 		} else if (packCommunityTotal == 5) {
 	         packCommunityTotal= 6;
 	    }
-		packCommunityPages= (int)(Math.Ceiling(packCommunityTotal / (float)(5)));
+		packCommunityPages= (int)Math.Ceiling(packCommunityTotal / 5f);
 		
 		// The locked community tab uses the game background; every other case uses the menu
 		// background. Both reset the tint to opaque white.
@@ -487,7 +487,7 @@ public partial class Game : MonoBehaviour
 	public static void SetSearch (){
 		
 		// Ceiling of results over 5 per page: 12 results give 3 pages.
-		searchPages= (int)(Math.Ceiling(SEARCH_TOTAL / (float)(5)));
+		searchPages= (int)Math.Ceiling(SEARCH_TOTAL / 5f);
 		// The upper clamp runs before the lower one. With 0 results the page first drops to 0,
 		// then is raised to 1, so the page is never below 1.
 		if (searchPage > searchPages) {

@@ -433,16 +433,16 @@ public partial class Game : MonoBehaviour
 		levelData = new byte[1000];
 
 		// header
-		levelData[0] = (byte)0;		// star level
-		levelData[1] = (byte)0;		// first skin
-		levelData[2] = (byte)0;		// top skin
+		levelData[0] = 0;		// star level
+		levelData[1] = 0;		// first skin
+		levelData[2] = 0;		// top skin
 
 		// random level data
 		int start = 3;
 		// The loop bound grows with start whenever extra special bytes are inserted, so every cell
 		// still gets one tile byte; the 1000-byte buffer must fit tiles plus these extras.
 		for(int a=3;a<(BOARD_W * BOARD_H + start);a++) {
-			if (UnityEngine.Random.Range(0, 50) == 0) levelData[a] = (byte)99;
+			if (UnityEngine.Random.Range(0, 50) == 0) levelData[a] = 99;
 			else levelData[a] = (byte)UnityEngine.Random.Range(1, 045);
 			// Values in the gaps 9..10, 19..20, 25..30 and 35..40 are cleared and redrawn, up to
 			// twice; a value still in a gap after the third draw stays 0.
@@ -533,7 +533,7 @@ public partial class Game : MonoBehaviour
 		while (x < (BOARD_H * BOARD_W)) {
 			a0++;
 			byte v = levelData[a0];
-			if (v < (byte)100) {
+			if (v < 100) {
 				x++;
 				y = (x % BOARD_W);
 				z = (x / BOARD_W);
@@ -542,8 +542,8 @@ public partial class Game : MonoBehaviour
 				levelEditor[y,z,1] = 0;
 				levelEditor[y,z,2] = 0;
 			}
-			if (v >= (byte)100) levelEditor[y,z,1] = v;
-			if (v >= (byte)101 && v <= (byte)128) {
+			if (v >= 100) levelEditor[y,z,1] = v;
+			if (v >= 101 && v <= 128) {
 				a0++;
 				byte w = levelData[a0];
 				levelEditor[y,z,2] = w;
@@ -620,7 +620,7 @@ public partial class Game : MonoBehaviour
 			byte v = levelData[a0];
 
 			// check for tile or not
-			if (v < (byte)100) {
+			if (v < 100) {
 				x++;
 				y = (x % BOARD_W);
 				z = (x / BOARD_W);
@@ -632,9 +632,9 @@ public partial class Game : MonoBehaviour
 			// column 1 row 1 is (-6, 10).
 			GameObject newGo = CreateGameObject(v, new Vector3((-10 + (y * 4)),(14 - (z * 4)), 0));
 			// add special
-			if (v >= (byte)100) levelEditor[y,z,1] = v;
+			if (v >= 100) levelEditor[y,z,1] = v;
 			// add bugs
-			if (v >= (byte)101 && v <= (byte)128) {
+			if (v >= 101 && v <= 128) {
 				// No bounds check here: a bug byte as the final data byte reads past the array and
 				// throws.
 				a0++;

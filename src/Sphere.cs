@@ -125,8 +125,8 @@ public class Sphere : MonoBehaviour
             {
                 Vector3 p = transform.position;
 
-                p.x = (float)(holingX) * 4f - 10f;
-                p.y = (float)(holingY) * 4f - 14f;
+                p.x = holingX * 4f - 10f;
+                p.y = holingY * 4f - 14f;
 
                 transform.position = p;
 
@@ -149,8 +149,8 @@ public class Sphere : MonoBehaviour
             {
                 Vector3 p = transform.position;
 
-                p.x = (float)(holingX) * 4f - 10f;
-                p.y = (float)(holingY) * 4f - 14f;
+                p.x = holingX * 4f - 10f;
+                p.y = holingY * 4f - 14f;
 
                 transform.position = p;
 
@@ -181,8 +181,8 @@ public class Sphere : MonoBehaviour
 
             Vector3 p = transform.position;
 
-            p.x = (float)(holingX) * 4f - 10f;
-            p.y = (float)(holingY) * 4f - 14f;
+            p.x = holingX * 4f - 10f;
+            p.y = holingY * 4f - 14f;
 
             transform.position = p;
 
