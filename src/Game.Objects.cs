@@ -258,18 +258,18 @@ public partial class Game : MonoBehaviour
         float TileW = 4;
         float TileH = 4;
         float DepthStep = 0.1f;
-        Vector3 heapPos = transform.position;
+        Vector3 position = transform.position;
 
-        heapPos.x += TileW / 2;
-        heapPos.y += TileH / 2;
+        position.x += TileW / 2;
+        position.y += TileH / 2;
         // Snap to the centre of a 4-unit tile: shift by half a tile, round to the nearest multiple
         // of 4, shift back. Example: x = 5.3 becomes 7.3, rounds to 8, and ends at 6, so centres
         // lie at ..., -2, 2, 6, ....
-        heapPos.x = Mathf.Round(heapPos.x / TileW) * TileW - TileW / 2;
-        heapPos.y = Mathf.Round(heapPos.y / TileH) * TileH - TileH / 2;
+        position.x = Mathf.Round(position.x / TileW) * TileW - TileW / 2;
+        position.y = Mathf.Round(position.y / TileH) * TileH - TileH / 2;
         // z is rounded to the nearest 0.1 here, but every tagged branch below overwrites it, so
         // the rounded value only stays on objects with no matching tag.
-        heapPos.z = Mathf.Round(heapPos.z / DepthStep) * DepthStep;
+        position.z = Mathf.Round(position.z / DepthStep) * DepthStep;
 
         // Exact float comparison: only objects whose x scale is exactly TileW + 0.38 (4.38) take
         // the decal branch. A scale set in the editor that differs in the last bits falls through
@@ -278,63 +278,63 @@ public partial class Game : MonoBehaviour
         {
             // Oversized decals are nudged right and down by 0.19, half of the 0.38 extra width, so
             // their overlap is split evenly around the tile.
-            heapPos.x += 0.19f;
-            heapPos.y -= 0.19f;
+            position.x += 0.19f;
+            position.y -= 0.19f;
 
             if (transform.gameObject.tag == "Floor" || transform.gameObject.tag == "Finish" || transform.gameObject.tag == "Decay")
-                heapPos.z = 83 + Mathf.FloorToInt(heapPos.y / TileH) + Mathf.Floor((TileW * 4 - heapPos.x) / TileW) / 10;
+                position.z = 83 + Mathf.FloorToInt(position.y / TileH) + Mathf.Floor((TileW * 4 - position.x) / TileW) / 10;
             else if (transform.gameObject.tag == "ObstacleFloor")
-                heapPos.z = 82 + Mathf.FloorToInt(heapPos.y / TileH) + Mathf.Floor((TileW * 4 - heapPos.x) / TileW) / 10;
+                position.z = 82 + Mathf.FloorToInt(position.y / TileH) + Mathf.Floor((TileW * 4 - position.x) / TileW) / 10;
             else if (transform.gameObject.tag == "Obstacle")
-                heapPos.z = 60 + Mathf.FloorToInt(heapPos.y / TileH) + Mathf.Floor((TileW * 4 - heapPos.x) / TileW) / 10;
+                position.z = 60 + Mathf.FloorToInt(position.y / TileH) + Mathf.Floor((TileW * 4 - position.x) / TileW) / 10;
             else if (transform.gameObject.tag == "Wall")
-                heapPos.z = 66 + Mathf.FloorToInt(heapPos.y / TileH) + Mathf.Floor((TileW * 4 - heapPos.x) / TileW) / 10;
+                position.z = 66 + Mathf.FloorToInt(position.y / TileH) + Mathf.Floor((TileW * 4 - position.x) / TileW) / 10;
         }
         else
         {
             // Spheres, diamonds and bugs get a fixed depth with no row term, so they never sort
             // among themselves by position.
             if (transform.gameObject.tag == "Sphere") // spheres
-                heapPos.z = 52;
+                position.z = 52;
             else if (transform.gameObject.tag == "Diamond") // diamonds
-                heapPos.z = 51;
+                position.z = 51;
             else if (transform.gameObject.tag == "Bug") // bugs
-                heapPos.z = 50;
+                position.z = 50;
             else if (transform.gameObject.tag == "Switch") // switches
-                heapPos.z = 81 + Mathf.FloorToInt(heapPos.y / TileH) + Mathf.Floor((TileW * 4 - heapPos.x) / TileW) / 10;
+                position.z = 81 + Mathf.FloorToInt(position.y / TileH) + Mathf.Floor((TileW * 4 - position.x) / TileW) / 10;
             else if (transform.gameObject.tag == "Amphora") // amphoras
             {
                 // Depth is computed before the offset, so the visual nudge does not change which
                 // tile the amphora sorts by.
-                heapPos.z = 40 + Mathf.FloorToInt(heapPos.y / TileH) + Mathf.Floor((TileW * 4 - heapPos.x) / TileW) / 10;
-                heapPos.x += TileW / 10;
-                heapPos.y -= TileH / 16;
+                position.z = 40 + Mathf.FloorToInt(position.y / TileH) + Mathf.Floor((TileW * 4 - position.x) / TileW) / 10;
+                position.x += TileW / 10;
+                position.y -= TileH / 16;
             }
             else if (transform.gameObject.tag == "Plant1") // plant1
-                heapPos.z = plantZ + Mathf.FloorToInt(heapPos.y / TileH) + Mathf.Floor((TileW * 4 - heapPos.x) / TileW) / 10;
+                position.z = plantZ + Mathf.FloorToInt(position.y / TileH) + Mathf.Floor((TileW * 4 - position.x) / TileW) / 10;
             else if (transform.gameObject.tag == "Plant2") // plant2
             {
                 // For Plant2, Plant3 and Plant4 the offset comes before the depth, so the shifted
                 // position decides the row and column. Plant2's x shift of +1 moves it to a column
                 // term one step lower.
-                heapPos.x += TileW / 4;
-                heapPos.y += TileH / 40;
-                heapPos.z = plantZ + Mathf.FloorToInt(heapPos.y / TileH) + Mathf.Floor((TileW * 4 - heapPos.x) / TileW) / 10;
+                position.x += TileW / 4;
+                position.y += TileH / 40;
+                position.z = plantZ + Mathf.FloorToInt(position.y / TileH) + Mathf.Floor((TileW * 4 - position.x) / TileW) / 10;
             }
             else if (transform.gameObject.tag == "Plant3") // plant3
             {
-                heapPos.x += TileW / 4;
-                heapPos.y -= TileH / 10;
-                heapPos.z = plantZ + Mathf.FloorToInt(heapPos.y / TileH) + Mathf.Floor((TileW * 4 - heapPos.x) / TileW) / 10;
+                position.x += TileW / 4;
+                position.y -= TileH / 10;
+                position.z = plantZ + Mathf.FloorToInt(position.y / TileH) + Mathf.Floor((TileW * 4 - position.x) / TileW) / 10;
             }
             else if (transform.gameObject.tag == "Plant4") // plant4
             {
-                heapPos.x += TileW / 4;
-                heapPos.z = plantZ + Mathf.FloorToInt(heapPos.y / TileH) + Mathf.Floor((TileW * 4 - heapPos.x) / TileW) / 10;
+                position.x += TileW / 4;
+                position.z = plantZ + Mathf.FloorToInt(position.y / TileH) + Mathf.Floor((TileW * 4 - position.x) / TileW) / 10;
             }
         }
 
-        transform.position = heapPos;
+        transform.position = position;
     }
 
     /// <summary>

@@ -145,8 +145,8 @@ public partial class Game : MonoBehaviour {
 						break;
 					// Column 7 equal to "1" greys the whole row out. The colours are reset for
 					// each row, so one grey row does not tint the next.
-					bool sginvalid = (SEARCH_RESULTS[sres,7]=="1");
-					if ( sginvalid ) {
+					bool downloaded = (SEARCH_RESULTS[sres,7]=="1");
+					if ( downloaded ) {
 						skinHugeCentered.label.normal.textColor = new Color ( 0.46875f,0.46875f,0.46875f,1 );
 						skinEditorCentered.label.normal.textColor = skinHugeCentered.label.normal.textColor;
 						skinText.label.normal.textColor = new Color ( 0.3125f,0.3125f,0.3125f,1 );

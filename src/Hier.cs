@@ -17,24 +17,24 @@ public class Hier : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        bool yes = true;
+        bool visible = true;
 
         if (number != Game.hierNumber && number != Game.hierOppNumber && number != Game.hierRndNumber)
         {
-            yes = false;
+            visible = false;
         }
 
         if (Game.MODE != Game.MODE_PACK_SELECT && Game.MODE != Game.MODE_LEVEL_SELECT)
         {
-            yes = false;
+            visible = false;
         }
 
         if (Game.MODE == Game.MODE_PACK_SELECT && Game.PackTab == 2 && !Game.INAPP_COMMUNITY)
         {
-            yes = false;
+            visible = false;
         }
 
-        if (yes)
+        if (visible)
         {
             renderer.enabled = true;
 

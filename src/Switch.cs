@@ -49,7 +49,7 @@ public class Switch : MonoBehaviour
             // define the rotation.
             transform.rotation = new Quaternion(0f, 0f, 0f, 0f);
 
-            Vector3 eula = transform.localEulerAngles;
+            Vector3 angles = transform.localEulerAngles;
 
             float start = 0f;
             if (Dir == 1) start = 90.0f;
@@ -59,7 +59,7 @@ public class Switch : MonoBehaviour
 
             float target = start - 90.0f;
 
-            eula.z = Mathf.LerpAngle(start, target, 1.0f - blockprocess);
+            angles.z = Mathf.LerpAngle(start, target, 1.0f - blockprocess);
 
             // At 5 per second, a touch (blockprocess 1) turns for 0.2 seconds.
             blockprocess -= Time.deltaTime * 5f;
@@ -69,31 +69,31 @@ public class Switch : MonoBehaviour
                 {
                     Dir = 1;
                     Game.SetField(FX, FY, -1);
-                    eula.z = 90.0f;
+                    angles.z = 90.0f;
                 }
                 else if (Dir == 1)
                 {
                     Dir = 2;
                     Game.SetField(FX, FY, -2);
-                    eula.z = 0.0f;
+                    angles.z = 0.0f;
                 }
                 else if (Dir == 2)
                 {
                     Dir = 3;
                     Game.SetField(FX, FY, -3);
-                    eula.z = 270.0f;
+                    angles.z = 270.0f;
                 }
                 else if (Dir == 3)
                 {
                     Dir = 4;
                     Game.SetField(FX, FY, -4);
-                    eula.z = 180;
+                    angles.z = 180;
                 }
 
                 blockprocess = 0.0f;
             }
         
-            transform.localEulerAngles = eula;
+            transform.localEulerAngles = angles;
 
             Vector3 pos = transform.position;
             pos.z = initZ;

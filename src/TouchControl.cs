@@ -54,7 +54,7 @@ public class TouchControl : MonoBehaviour
             board.transform.position = new Vector3(0f, 0f, 98f);
         }
 
-        bool fndi = false;
+        bool pressed = false;
 
         // Releasing the button clears lastTouched, so the next press can trigger the same object
         // again.
@@ -64,9 +64,9 @@ public class TouchControl : MonoBehaviour
         }
         else
         {
-            fndi = true;
+            pressed = true;
         }
 
-        Game.touching = fndi;
+        Game.touching = pressed;
     }
 }

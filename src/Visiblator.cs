@@ -21,7 +21,7 @@ public class Visiblator : MonoBehaviour
     public bool UseCollider = true;
     public string VisibleInModes = string.Empty;
 
-    private bool Yesx;
+    private bool platformAllowed;
     private int LastMODE = -1;
 
     // Use this for initialization
@@ -30,38 +30,38 @@ public class Visiblator : MonoBehaviour
         // "3, 5" becomes "*3*5*" so that the Contains check below can match whole numbers only.
         VisibleInModes = "*" + VisibleInModes.Replace(",", "*").Replace(" ", string.Empty) + "*";
 
-        Yesx = false;
+        platformAllowed = false;
         if (Application.platform == RuntimePlatform.IPhonePlayer && iOS)
         {
-            Yesx = true;
+            platformAllowed = true;
         }
         if (Application.platform == RuntimePlatform.Android && Andro)
         {
-            Yesx = true;
+            platformAllowed = true;
         }
         if (Application.platform == RuntimePlatform.FlashPlayer && Flash)
         {
-            Yesx = true;
+            platformAllowed = true;
         }
         if (Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.OSXPlayer)
         {
             if (Mac)
             {
-                Yesx = true;
+                platformAllowed = true;
             }
         }
         if (Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.WindowsPlayer)
         {
             if (Win)
             {
-                Yesx = true;
+                platformAllowed = true;
             }
         }
         if (Application.platform == RuntimePlatform.WindowsWebPlayer || Application.platform == RuntimePlatform.OSXWebPlayer)
         {
             if (Web)
             {
-                Yesx = true;
+                platformAllowed = true;
             }
         }
 
@@ -86,7 +86,7 @@ public class Visiblator : MonoBehaviour
 
             LastMODE = Game.MODE;
 
-            if (VisibleInModes.Contains("*" + LastMODE.ToString() + "*") && Yesx)
+            if (VisibleInModes.Contains("*" + LastMODE.ToString() + "*") && platformAllowed)
             {
                 if (UseCollider)
                 {
